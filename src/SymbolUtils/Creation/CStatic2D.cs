@@ -3,16 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 
 
-using Autodesk.Revit.UI;
-using Autodesk.Revit.ApplicationServices;
-using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Architecture;
 
 using MagiSymbUtil = Welvidor.SymbolUtils;
 using MagiRevitElem = Welvidor.RevitAPI.Element;
-using MagiRevitSymb = Welvidor.RevitAPI.Symbol;
-using MagiRevitView = Welvidor.RevitAPI.View;
 using MagiFamilyDoc = Welvidor.RevitAPI.FamilyDocument;
 using MagiRevitGeo = Welvidor.RevitAPI.Geometry;
 using MagiSymbGeo = Welvidor.SymbolUtils.Geometry;
@@ -209,6 +203,8 @@ namespace Welvidor.SymbolUtils.Creation
 						else
 						{
 							ret = false;
+							m_errCount++;
+							m_errorInfo = excp;
 						}
 					}
 					else
