@@ -51,7 +51,6 @@ namespace Welvidor.SymbolUtils.Utility
 		/// </summary>
 		public void Dispose()
 		{
-			rollBack();
 			m_transaction.Dispose();
 		}
 	}
