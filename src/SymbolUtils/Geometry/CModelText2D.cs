@@ -19,12 +19,13 @@ namespace Welvidor.SymbolUtils.Geometry
 		{
 			try
 			{
+				Category subCategory = string.IsNullOrWhiteSpace(subCategoryName) ? null : MagiRevitGeo.LineStyleUtils.CreateSubCategory(document, BuiltInCategory.OST_GenericModel, subCategoryName);
 				foreach (ModelTextCreationData data in modelTextDataList)
 				{
 					ModelText modelText = document.FamilyCreate.NewModelText(data.text, null, sketchPlane, data.position, HorizontalAlign.Left, data.depth);
-					if (!string.IsNullOrWhiteSpace(subCategoryName))
+					if (subCategory != null)
 					{
-						modelText.Subcategory = MagiRevitGeo.LineStyleUtils.CreateSubCategory(document, BuiltInCategory.OST_GenericModel, subCategoryName);
+						modelText.Subcategory = subCategory;
 					}
 				}
 			}
