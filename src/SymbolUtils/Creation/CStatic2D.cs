@@ -194,6 +194,7 @@ namespace Welvidor.SymbolUtils.Creation
 						catch (System.Exception except)
 						{
 							excp = except.ToString();
+							extr = null;
 						}
 
 						if (extr != null)
