@@ -39,8 +39,7 @@ namespace Welvidor.SymbolUtils.Creation
 		{
 			get
 			{
-				int iRetVal = m_errCount;
-				return iRetVal;
+				return m_errCount;
 			}
 		}
 		/// <summary>
@@ -50,8 +49,7 @@ namespace Welvidor.SymbolUtils.Creation
 		{
 			get
 			{
-				string retErrInfo = m_errorInfo;
-				return retErrInfo;
+				return m_errorInfo;
 			}
 		}
 
@@ -235,7 +233,6 @@ namespace Welvidor.SymbolUtils.Creation
 		{
 			// The category, list and view checks run before any transaction opens, so these early
 			// returns leave the document unchanged.
-			MagiSymbUtil.Utility.CTransaction trans = null;
 			if (MagiRevitElem.ElemId.GetCategoryValue(this.m_familyDocument.OwnerFamily.FamilyCategory.Id) != BuiltInCategory.OST_GenericModel)
 			{
 				// Check Category.
@@ -255,10 +252,9 @@ namespace Welvidor.SymbolUtils.Creation
 			}
 
 			// This uses the same transaction name as createModelTexts.
-			using (MagiSymbUtil.Utility.CTransaction transaction = new MagiSymbUtil.Utility.CTransaction(this.m_familyDocument, "Family Document 03"))
+			using (MagiSymbUtil.Utility.CTransaction trans = new MagiSymbUtil.Utility.CTransaction(this.m_familyDocument, "Family Document 03"))
 			{
 				creationFamily = this.m_familyDocument.FamilyCreate;
-				trans = transaction;
 				// start new TransactionGroup about creating TextNotes in family.
 				trans.start();
 
@@ -284,7 +280,6 @@ namespace Welvidor.SymbolUtils.Creation
 		/// <returns></returns>
 		public bool createModelTexts(List<ModelTextCreationData> staticTexList, string subCategoryName)
 		{
-			MagiSymbUtil.Utility.CTransaction trans = null;
 			if (MagiRevitElem.ElemId.GetCategoryValue(this.m_familyDocument.OwnerFamily.FamilyCategory.Id) != BuiltInCategory.OST_GenericModel)
 			{
 				// Check Category.
@@ -303,10 +298,9 @@ namespace Welvidor.SymbolUtils.Creation
 				return false;
 			}
 
-			using (MagiSymbUtil.Utility.CTransaction transaction = new MagiSymbUtil.Utility.CTransaction(this.m_familyDocument, "Family Document 03"))
+			using (MagiSymbUtil.Utility.CTransaction trans = new MagiSymbUtil.Utility.CTransaction(this.m_familyDocument, "Family Document 03"))
 			{
 				creationFamily = this.m_familyDocument.FamilyCreate;
-				trans = transaction;
 				// start new TransactionGroup about creating TextNotes in family.
 				trans.start();
 
