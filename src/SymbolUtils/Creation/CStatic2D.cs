@@ -15,7 +15,7 @@ using MagiSymbGeo = Welvidor.SymbolUtils.Geometry;
 namespace Welvidor.SymbolUtils.Creation
 {
 	/// <summary>
-	/// Creates static 2D curveArrArrayList.
+	/// Creates static 2D elements.
 	/// </summary>
 	internal class CStatic2D
 	{
@@ -108,10 +108,10 @@ namespace Welvidor.SymbolUtils.Creation
 						{
 							modelCurve.LineStyle = gs;
 						}
-						Parameter curveLinked = modelCurve.get_Parameter(BuiltInParameter.CURVE_VISIBILITY_PARAM);
+						Parameter curveVisibility = modelCurve.get_Parameter(BuiltInParameter.CURVE_VISIBILITY_PARAM);
 						// The visibility value is written only when it is already non-zero and
 						// writable, so curves set to 0 stay as they are.
-						if (curveLinked != null && (!curveLinked.IsReadOnly) && curveLinked.AsInteger() != 0) curveLinked.Set(1);
+						if (curveVisibility != null && (!curveVisibility.IsReadOnly) && curveVisibility.AsInteger() != 0) curveVisibility.Set(1);
 					}
 					// modelCureArr was already checked as non-empty above, so in practice this
 					// branch always commits.
